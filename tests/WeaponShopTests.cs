@@ -14,6 +14,7 @@ public class WeaponShopTests
     {
         PlayerPrefs.DeleteAll();
         SceneManager.loadedScene = null;
+        Input.held.Clear();
     }
 
     static void AssertLocked(WeaponManager shop, bool locked)
@@ -148,7 +149,6 @@ public class WeaponShopTests
 
         Input.held.Add(KeyCode.Escape);
         ShopScene.Send(shop, "Update");
-        Input.held.Clear();
         Assert.Equal("MainMenu", SceneManager.loadedScene);
     }
 }
