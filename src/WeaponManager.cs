@@ -411,8 +411,6 @@ public class WeaponManager : MonoBehaviour
 	{
 
 		watchvideopanel.SetActive (false);
-		int totalscores =PlayerPrefs.GetInt ("TotalScores")- weapons[count].price;
-		PlayerPrefs.SetInt ("TotalScores", totalscores);
 
 
 

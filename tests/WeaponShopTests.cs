@@ -80,6 +80,14 @@ public class WeaponShopTests
     }
 
     [Fact]
+    public void TheArrowsAreNotClickableBehindTheBuyPanel()
+    {
+        System.Console.SetIn(new System.IO.StringReader("next\nbuy\nnext\nconfirm\n"));
+        typeof(ShopScene).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "1600" } });
+        Assert.Equal(100, PlayerPrefs.GetInt("TotalScores"));
+    }
+
+    [Fact]
     public void ClosingAMessagePanelShowsTheModelAgain()
     {
         var shop = ShopScene.Load(0);
@@ -98,12 +106,13 @@ public class WeaponShopTests
     [Fact]
     public void AWatchedVideoUnlocksTheWeapon()
     {
-        var shop = ShopScene.Load(3000);
+        var shop = ShopScene.Load(0);
         shop.NextWeapon();
 
         shop.WatchVideo();
 
         Assert.Equal(1, PlayerPrefs.GetInt("AK-47"));
+        Assert.Equal("0", shop.ScorePanel.GetComponentInChildren<Text>().text);
         Assert.False(shop.VideoNotAvailablePanel.activeSelf);
         AssertLocked(shop, false);
     }

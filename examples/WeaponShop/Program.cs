@@ -13,8 +13,8 @@ while (SceneManager.loadedScene == null && (command = Console.ReadLine()) != nul
     var openPanel = new[] { shop.BuyfailedPanel, shop.BuySuccessPanel, shop.VideoNotAvailablePanel }.FirstOrDefault(panel => panel.activeSelf);
     switch (command.Trim())
     {
-        case "next": shop.NextWeapon(); break;
-        case "previous": shop.PreviousWeapon(); break;
+        case "next": if (openPanel == null) shop.NextWeapon(); break;
+        case "previous": if (openPanel == null) shop.PreviousWeapon(); break;
         case "buy": if (shop.buyBtn.gameObject.activeSelf) shop.BuyWeapon(); break;
         case "confirm": if (shop.BuySuccessPanel.activeSelf) shop.Buy(shop.BuySuccessPanel); break;
         case "cancel": if (openPanel != null) shop.CancelPanel(openPanel); break;
