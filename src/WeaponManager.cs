@@ -191,22 +191,22 @@ public class WeaponManager : MonoBehaviour
 
 
 
-        float maxFire = 0;
+        float maxValue = 0;
 
         //++++     firerate   ++++++//
-        maxFire = weapons.Max(x => x.firerate);
-        FireRateImg.GetComponent<Image>().fillAmount = weapons[count].firerate / maxFire;
-        FireRateImg.transform.GetChild(0).GetComponent<Text>().text = weapons[count].firerate + "/" + maxFire;
+        maxValue = weapons.Max(x => x.firerate);
+        FireRateImg.GetComponent<Image>().fillAmount = weapons[count].firerate / maxValue;
+        FireRateImg.transform.GetChild(0).GetComponent<Text>().text = weapons[count].firerate + "/" + maxValue;
 
         //++++     range   ++++++//
-        maxFire = weapons.Max(x => x.range);
-        RangeImg.GetComponent<Image>().fillAmount = weapons[count].range / maxFire;
-        RangeImg.transform.GetChild(0).GetComponent<Text>().text = weapons[count].range + "/" + maxFire;
+        maxValue = weapons.Max(x => x.range);
+        RangeImg.GetComponent<Image>().fillAmount = weapons[count].range / maxValue;
+        RangeImg.transform.GetChild(0).GetComponent<Text>().text = weapons[count].range + "/" + maxValue;
 
         //++++     Magazine Size   ++++++//
-        maxFire = weapons.Max(x => x.MagazineSize);
-        MagazineImg.GetComponent<Image>().fillAmount = weapons[count].MagazineSize / maxFire;
-        MagazineImg.transform.GetChild(0).GetComponent<Text>().text = weapons[count].MagazineSize + "/" + maxFire;
+        maxValue = weapons.Max(x => x.MagazineSize);
+        MagazineImg.GetComponent<Image>().fillAmount = weapons[count].MagazineSize / maxValue;
+        MagazineImg.transform.GetChild(0).GetComponent<Text>().text = weapons[count].MagazineSize + "/" + maxValue;
 
 		priceTxt.text = weapons [count].price.ToString ();
 		nameImage.sprite = weapons [count].nameSprite;
